@@ -66,13 +66,23 @@ namespace RotaryTableRemoteControl
                 // match.
                 foreach (Process p in Process.GetProcesses())
                 {
-                    if (p.ProcessName.Equals(PROCESS_NAME))
+                    if (p.ProcessName.Equals(PROCESS_NAME) || IsRotaryTableUnderMono(p))
                     {
                         exists = true;
                     }
                 }
                 return exists;
             }
+        }
+
+        /// <summary>
+        /// Under Mono a program's process bears the runtime's name (mono-sgen), and its command
+        /// line names the program.
+        /// </summary>
+        private static bool IsRotaryTableUnderMono(Process p)
+        {
+            string commandLine = "/proc/" + p.Id + "/cmdline";
+            return p.ProcessName.StartsWith("mono") && File.Exists(commandLine) && File.ReadAllText(commandLine).Contains(ROTARY_TABLE_EXE_NAME);
         }
 
         /// <summary>

@@ -22,7 +22,6 @@ namespace TalroLin.RotaryTable.Graphics
 
         public RotaryTableGraphic()
         {
-            InitializeComponent();
             labelActualAngle = new Label();
             labelActualAngle.AutoSize = true;
             labelActualAngle.Font = new Font("Microsoft Sans Serif", 35);
@@ -43,6 +42,9 @@ namespace TalroLin.RotaryTable.Graphics
             UpdateLabelRotaryTableType();
             RotaryTableController.Instance.RotaryTableChanged += new EventHandler(Instance_RotaryTableChanged);
 
+            // Built after the labels: Mono's auto-scaling resizes the control here, and the resize
+            // handler updates the type label.
+            InitializeComponent();
             Refresh();
         }
 

@@ -33,6 +33,8 @@ namespace TalroLin.USB_Framework.Devices
 		ConstantSpeed = 0x02,
 		RampingDown = 0x03,
 		PositionReached = 0x04,
+		Positioning = 0x05,
+		Stop = 0x06,
 	}
 
 	public class MotorServo : UsbDeveice, ISettingsEnabled

@@ -30,7 +30,7 @@ namespace TalroLin.RotaryTable.RotaryTables.USB
         public RotaryTableUSB(UsbBoard usbBoard, byte command, int outputStartAddressEncoder, int inputStartAddressEncoder, int outputStartAddressMotor, int inputStartAddressMotor)
         {
             m_UsbBoard = usbBoard;
-            InitPICHardware(command, inputStartAddressEncoder, outputStartAddressEncoder, outputStartAddressMotor, inputStartAddressMotor);
+            InitPICHardware(command, outputStartAddressEncoder, inputStartAddressEncoder, outputStartAddressMotor, inputStartAddressMotor);
         }
         #endregion
         #region Init USB Hardware

@@ -1,0 +1,8 @@
+using System;
+
+namespace TalroLin.Utils.Events
+{
+    public class SettingChangedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalroLin.Utils.Settings
+{
+    public interface ISettingsEnabled
+    {
+        ISettingsManager SettingsManager { get; set; }
+    }
+}
