@@ -23,6 +23,7 @@ namespace TalroLin.RotaryTable.Tests
 
         private void Open(bool remoteControl = false)
         {
+            new IniSettingsManager("Rotary Table", "Setup").SetIntValue("RotaryTableType", (int)RotaryTableType.Simulation_Table);
             new IniSettingsManager("RotaryTableSimulation", "Setup").SetDoubleValue("PositioningTimeSec", 0.5);
             IniSettingsManager motor = new IniSettingsManager("MotorUSBBoard", "Setup");
             motor.SetDoubleValue("Speed", 900);
@@ -78,7 +79,6 @@ namespace TalroLin.RotaryTable.Tests
         public void SimulatedTableTurnsInStepsToEachAngleAndKeepsIt()
         {
             Open();
-            Choose(RotaryTableType.Simulation_Table);
             Zero();
             int steps = 0;
             EventHandler counter = (s, e) => steps++;
@@ -102,7 +102,6 @@ namespace TalroLin.RotaryTable.Tests
         public void StopLeavesTheSimulatedTableShortOfItsTarget()
         {
             Open();
-            Choose(RotaryTableType.Simulation_Table);
             Zero();
             Find<NumericUpDown>("numericUpDownAngle").Value = 90;
             Find<Button>("buttonGo").PerformClick();
@@ -132,7 +131,6 @@ namespace TalroLin.RotaryTable.Tests
         public void CommandFileIsCarriedOutAndDeletedAndOneWithoutAnAngleIsDropped()
         {
             Open();
-            Choose(RotaryTableType.Simulation_Table);
             Zero();
             File.WriteAllText(CommandFile, 45.5.ToString(CultureInfo.CurrentCulture));
             Assert.True(TestSupport.Pump(() => !File.Exists(CommandFile)));
@@ -156,7 +154,6 @@ namespace TalroLin.RotaryTable.Tests
             Assert.Equal(90, RotaryTableController.Instance.CurrentAngle, 2);
             Assert.True(TestSupport.Pump(() => Find<Label>("labelStatus").Text == "Ready: True   Status: Idle"));
             Zero();
-            Choose(RotaryTableType.Simulation_Table);
         }
 
         [Fact]
