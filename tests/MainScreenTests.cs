@@ -91,6 +91,8 @@ namespace TalroLin.RotaryTable.Tests
             m_Screen.Refresh();
             Assert.NotNull(DialLabel("90°"));
 
+            // 4.5 steps a move: the last step is cut short at the target.
+            new IniSettingsManager("RotaryTableSimulation", "Setup").SetDoubleValue("PositioningTimeSec", 0.45);
             Go(-30);
             Assert.Equal(-30, RotaryTableController.Instance.CurrentAngle, 6);
             Assert.Equal(-30, new RotaryTableSimulation(0.1).CurrentAngle, 6);

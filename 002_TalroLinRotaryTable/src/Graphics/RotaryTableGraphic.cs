@@ -147,7 +147,8 @@ namespace TalroLin.RotaryTable.Graphics
 
 
             // One tick per degree. Adding sin to x and subtracting cos from y puts 0 degrees at
-            // the top and runs clockwise.
+            // the top and runs clockwise. One pen serves every line of a paint.
+            Pen pen = new Pen(ticksColor, fTicksThickness);
             for (int i = 0; i < 360; i++)
             {
 
@@ -158,7 +159,7 @@ namespace TalroLin.RotaryTable.Graphics
                 if (i % 5 == angle % 5)
                 {
                     e.Graphics.DrawLine(
-                                                        new Pen(ticksColor, fTicksThickness),
+                                                        pen,
 
                                                      fCenterX + (float)(fRadius / 1.5f * Math.Sin(i * PI / 180f)),
                                                      fCenterY - (float)(fRadius / 1.5f * Math.Cos(i * PI / 180f)),
@@ -169,7 +170,7 @@ namespace TalroLin.RotaryTable.Graphics
                 else
                 {
                     e.Graphics.DrawLine(
-                                                        new Pen(ticksColor, fTicksThickness),
+                                                        pen,
 
                                                      fCenterX + (float)(fRadius / 1.5f * Math.Sin(i * PI / 180f)),
                                                      fCenterY - (float)(fRadius / 1.5f * Math.Cos(i * PI / 180f)),
@@ -184,7 +185,7 @@ namespace TalroLin.RotaryTable.Graphics
                 if (i == (angle % 360))
                 {
                     e.Graphics.DrawLine(
-                                                         new Pen(ticksColor, fTicksThickness),
+                                                         pen,
 
                                                      fCenterX + (float)(fRadius / 1.5f * Math.Sin(i * PI / 180f)),
                                                      fCenterY - (float)(fRadius / 1.5f * Math.Cos(i * PI / 180f)),
@@ -194,7 +195,7 @@ namespace TalroLin.RotaryTable.Graphics
                 }
 
             }
-
+            pen.Dispose();
 
 
         }

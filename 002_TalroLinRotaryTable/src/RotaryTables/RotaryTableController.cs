@@ -169,8 +169,8 @@ namespace TalroLin.RotaryTable.RotaryTables {
 
 		private void SelectedRotaryTable_AngleReached(object sender, EventArgs e)
 		{
-			// Logs the selected table's angle, which may belong to a table other than the sender.
-			m_LogService.Info("Angle reached:" + this.CurrentAngle.ToString());
+			// Logs the angle of the table that reached it, which need not be the selected one.
+			m_LogService.Info("Angle reached:" + ((IRotaryTable)sender).CurrentAngle.ToString());
 
 			if (this.AngleReached != null)
 			{

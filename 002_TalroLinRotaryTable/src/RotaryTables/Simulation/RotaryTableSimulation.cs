@@ -95,7 +95,8 @@ namespace TalroLin.RotaryTable.RotaryTables.Simulation
         {
             if (m_IsPositioning == true)
             {
-                CurrentAngle = CurrentAngle + m_PositionIncrement;
+                // The last step ends on the target, also where the increment does not divide the way.
+                CurrentAngle = Math.Abs(m_TargetAngle - CurrentAngle) < Math.Abs(m_PositionIncrement) ? m_TargetAngle : CurrentAngle + m_PositionIncrement;
                 if (Math.Round(this.CurrentAngle, 1) == Math.Round(this.m_TargetAngle, 1))
                 {
                     m_IsPositioning = false;
