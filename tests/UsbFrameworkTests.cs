@@ -79,6 +79,10 @@ namespace TalroLin.RotaryTable.Tests
 
             m_Board.ReadWriteIO();
             Assert.Equal(3, events.Count);
+
+            m_Outputs.Byte = 0x06;
+            m_Outputs.Bit0 = true;
+            Assert.Equal(0x07, m_Outputs.Byte);
         }
 
         [Theory]
@@ -115,7 +119,8 @@ namespace TalroLin.RotaryTable.Tests
         {
             bool reached = false;
             m_Motor.PositionReached += (s, e) => reached = true;
-            m_Motor.Start(90);
+            // Ten turns: at full speed for over 214 s, more ticks than an Int32 holds.
+            m_Motor.Start(3600);
             Assert.True(Cycle(() => m_Encoder.Position > 0.01));
 
             m_Motor.Stop();
@@ -124,7 +129,7 @@ namespace TalroLin.RotaryTable.Tests
             Cycle(() => false, 200);
             Assert.False(reached);
             Assert.Equal(stoppedAt, m_Encoder.Position);
-            Assert.True(stoppedAt < 90);
+            Assert.True(stoppedAt < 3600);
 
             m_Encoder.ResetToZero();
             Assert.True(Cycle(() => m_Encoder.Position == 0));

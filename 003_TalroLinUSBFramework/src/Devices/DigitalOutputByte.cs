@@ -62,9 +62,8 @@ namespace TalroLin.USB_Framework.Devices
         public byte Byte
         {
             get { return Outputbuffer[0]; }
-            // Writing Byte does not update bitState, so a later bit write overwrites this byte
-            // with the old bits.
-            set { Outputbuffer[0] = value; if (ByteChanged != null) ByteChanged(this, new EventArgs()); }
+            // The bit state takes the new byte too, so a later bit write keeps it.
+            set { Outputbuffer[0] = value; bitState = new BitArray(Outputbuffer); if (ByteChanged != null) ByteChanged(this, new EventArgs()); }
         }
         public event EventHandler Bit0Changed;
         public event EventHandler Bit1Changed;

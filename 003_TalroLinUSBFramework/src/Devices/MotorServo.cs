@@ -444,6 +444,8 @@ namespace TalroLin.USB_Framework.Devices
 			// AfterInputBufferUpdated resets it to Idle.
 			this.Outputbuffer[0] = (byte)PositioningCommandUSB.Stop;
 			m_IsPositioning = false;
+			// The setpoint holds from here on, so the calculated speed falls to zero.
+			this.IntermediateTargetPosition = m_IntermediateTargetPosition;
 		}
 		public void Start( double position )
 		{
@@ -490,7 +492,7 @@ namespace TalroLin.USB_Framework.Devices
 				m_ConstantSpeedDistance = m_TotalDistance - m_AccDistance - m_DeccDistance;
 				// Example: a move of 60 leaves 60 - 22.5 - 22.5 = 15 units at speed 15, which
 				// takes 1 s.
-				m_ConstantSpeedTime = new TimeSpan( Convert.ToInt32( m_ConstantSpeedDistance / this.Speed * TimeSpan.TicksPerSecond ) );
+				m_ConstantSpeedTime = new TimeSpan( Convert.ToInt64( m_ConstantSpeedDistance / this.Speed * TimeSpan.TicksPerSecond ) );
 			}
 
 			// Bytes 1..4 hold the final target in raw encoder counts, in little-endian order on
