@@ -10,7 +10,7 @@ namespace TalroLin.RotaryTable.Tests
     public class RemoteControllerTests
     {
         [Fact]
-        public void WritesTheCommandFileAndClosesOnceItIsDeleted()
+        public void WritesTheCommandFileAndClosesWithoutTheProgramInItsFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(folder);
@@ -24,10 +24,8 @@ namespace TalroLin.RotaryTable.Tests
                 Assert.Equal(12.5.ToString(), File.ReadAllText(commandFile));
                 Assert.Contains("Path does not exists: " + Path.Combine(folder, "TalroLin.RotaryTable.exe"), TestSupport.Log());
 
-                TestSupport.Pump(() => false, 300);
-                Assert.True(controller.Visible);
-                File.Delete(commandFile);
                 Assert.True(TestSupport.Pump(() => controller.IsDisposed));
+                Assert.True(File.Exists(commandFile));
             }
             finally
             {

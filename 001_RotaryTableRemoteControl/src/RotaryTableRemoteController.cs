@@ -101,8 +101,8 @@ namespace RotaryTableRemoteControl
             }
             else
             {
-                // A missing exe is only logged. The command file is still written, and the helper
-                // keeps waiting for its deletion.
+                // A missing exe is logged. The command file is still written, and the helper closes
+                // at its first check, as no program in this folder will delete the file.
                 logService.Error("Path does not exists: " + mPathRotarayTableExe);
             }
             return;
@@ -113,8 +113,9 @@ namespace RotaryTableRemoteControl
         private void timerCheckPositioningFinished_Tick(object sender, EventArgs e)
         {
             //If the command file does not exists anymore, this means the positioning is finished and we need to stop.
+            //The same holds when the rotary table software is not in this folder to carry it out.
             //otherwise, do nothing.
-            if (!File.Exists(mPathCommandFile))
+            if (!File.Exists(mPathCommandFile) || !File.Exists(mPathRotarayTableExe))
             {
                 // Closing the only form ends Application.Run in Main.
                 this.Close();
