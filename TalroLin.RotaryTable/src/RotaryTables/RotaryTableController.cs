@@ -78,7 +78,7 @@ namespace TalroLin.RotaryTable.RotaryTables {
 		{
 			get
 			{
-				return Enumerable.ToList<RotaryTableType>(this.m_RotaryTables.Keys);
+				return this.m_RotaryTables.Keys.ToList();
 			}
 		}
 

@@ -18,35 +18,35 @@ namespace TalroLin.USB_Framework.Devices
         public bool Bit0
         {
             // BitArray maps bit 0 to the least significant bit, so Bit0 is the value 0x01.
-            get { BitArray readArray = new BitArray(Inputbuffer); return readArray[0]; }
+            get { return new BitArray(Inputbuffer)[0]; }
         }
         public bool Bit1
         {
-            get { BitArray readArray = new BitArray(Inputbuffer); return readArray[1]; }
+            get { return new BitArray(Inputbuffer)[1]; }
         }
         public bool Bit2
         {
-            get { BitArray readArray = new BitArray(Inputbuffer); return readArray[2]; }
+            get { return new BitArray(Inputbuffer)[2]; }
         }
         public bool Bit3
         {
-            get { BitArray readArray = new BitArray(Inputbuffer); return readArray[3]; }
+            get { return new BitArray(Inputbuffer)[3]; }
         }
         public bool Bit4
         {
-            get { BitArray readArray = new BitArray(Inputbuffer); return readArray[4]; }
+            get { return new BitArray(Inputbuffer)[4]; }
         }
         public bool Bit5
         {
-            get { BitArray readArray = new BitArray(Inputbuffer); return readArray[5]; }
+            get { return new BitArray(Inputbuffer)[5]; }
         }
         public bool Bit6
         {
-            get { BitArray readArray = new BitArray(Inputbuffer); return readArray[6]; }
+            get { return new BitArray(Inputbuffer)[6]; }
         }
         public bool Bit7
         {
-            get { BitArray readArray = new BitArray(Inputbuffer); return readArray[7]; }
+            get { return new BitArray(Inputbuffer)[7]; }
         }
         public byte Byte
         {

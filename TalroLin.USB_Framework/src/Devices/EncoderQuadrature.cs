@@ -45,13 +45,13 @@ namespace TalroLin.USB_Framework.Devices
         public double ScalefactorA
         {
             // The local field is only the default when the store holds no value.
-            get { if (SettingsManager != null) { return Convert.ToDouble(SettingsManager.GetDoubleValue("ScalefactorA", m_ScalefactorA)); } else { return m_ScalefactorA; } }
+            get { if (SettingsManager != null) { return SettingsManager.GetDoubleValue("ScalefactorA", m_ScalefactorA); } else { return m_ScalefactorA; } }
             set { if (SettingsManager != null) { SettingsManager.SetDoubleValue("ScalefactorA", value); } else { m_ScalefactorA = value; } }
         }
         
         public double ScalefactorB
         {
-            get { if (SettingsManager != null) { return Convert.ToDouble(SettingsManager.GetDoubleValue("ScalefactorB", m_ScalefactorB)); } else { return m_ScalefactorB; } }
+            get { if (SettingsManager != null) { return SettingsManager.GetDoubleValue("ScalefactorB", m_ScalefactorB); } else { return m_ScalefactorB; } }
             set { if (SettingsManager != null) { SettingsManager.SetDoubleValue("ScalefactorB", value); } else { m_ScalefactorB = value; } }
         }
         
@@ -90,7 +90,7 @@ namespace TalroLin.USB_Framework.Devices
         internal override void AfterInputBufferUpdated(object sender, EventArgs e)
         {
             // Little-endian on x86 hosts: input bytes 0..3 form the count.
-            Position = Convert.ToDouble(BitConverter.ToInt32(Inputbuffer, 0)) * ScalefactorA / ScalefactorB;
+            Position = BitConverter.ToInt32(Inputbuffer, 0) * ScalefactorA / ScalefactorB;
             TimeSpan TimeSinceLastEncUpdate = DateTime.Now - m_TimePrevousEncUpdate;
             // Two reports at the same clock tick would divide by zero, so speed then keeps its
             // last value.

@@ -103,7 +103,7 @@ namespace TalroLin.USB_Framework.Devices
 			{
 				if ( this.SettingsManager != null )
 				{
-					return Convert.ToDouble( SettingsManager.GetDoubleValue( "AccSpeed", m_AccSpeed ) );
+					return SettingsManager.GetDoubleValue( "AccSpeed", m_AccSpeed );
 				}
 				else
 				{
@@ -128,7 +128,7 @@ namespace TalroLin.USB_Framework.Devices
 			{
 				if ( this.SettingsManager != null )
 				{
-					return Convert.ToDouble( SettingsManager.GetDoubleValue( "DeccSpeed", m_DeccSpeed ) );
+					return SettingsManager.GetDoubleValue( "DeccSpeed", m_DeccSpeed );
 				}
 				else
 				{
@@ -153,7 +153,7 @@ namespace TalroLin.USB_Framework.Devices
 			{
 				if ( this.SettingsManager != null )
 				{
-					return Convert.ToDouble( SettingsManager.GetDoubleValue( "Speed", m_Speed ) );
+					return SettingsManager.GetDoubleValue( "Speed", m_Speed );
 				}
 				else
 				{
@@ -178,7 +178,7 @@ namespace TalroLin.USB_Framework.Devices
 			{
 				if ( this.SettingsManager != null )
 				{
-					return Convert.ToInt32( SettingsManager.GetIntValue( "MinimumPWMPower", m_MinimumPWMPower ) );
+					return SettingsManager.GetIntValue( "MinimumPWMPower", m_MinimumPWMPower );
 				}
 				else
 				{
@@ -211,7 +211,7 @@ namespace TalroLin.USB_Framework.Devices
 			{
 				if ( this.SettingsManager != null )
 				{
-					return Convert.ToInt32( SettingsManager.GetIntValue( "MaximumPWMPower", m_MaximumPWMPower ) );
+					return SettingsManager.GetIntValue( "MaximumPWMPower", m_MaximumPWMPower );
 				}
 				else
 				{

@@ -110,7 +110,7 @@ namespace TalroLin.RotaryTable.RotaryTables.Simulation
             }
         }
 
-        public USB_Framework.Devices.PositioningStatusMotion Status
+        public PositioningStatusMotion Status
         {
             get {
                 if (m_IsPositioning == true)
@@ -126,7 +126,7 @@ namespace TalroLin.RotaryTable.RotaryTables.Simulation
         {
             get
             {
-                return Convert.ToDouble(SettingsManager.GetDoubleValue("PositioningTimeSec", 1.0));
+                return SettingsManager.GetDoubleValue("PositioningTimeSec", 1.0);
             }
             set
             {

@@ -11,7 +11,6 @@ using TalroLin.USB_Framework;
 using TalroLin.USB_Framework.Devices;
 using TalroLin.Utils.Settings;
 using TalroLin.Utils.Settings.IniFiles;
-using usbGenericHidCommunications;
 
 namespace TalroLin.RotaryTable.RotaryTables.USB
 {
@@ -141,9 +140,9 @@ namespace TalroLin.RotaryTable.RotaryTables.USB
         {
             get
             {
-                // Readiness only means that the board, cast to its HID communication type, reports
-                // a device attached. The motor and encoder are not consulted.
-                return ((usbGenericHidCommunication)m_UsbBoard).isDeviceAttached;
+                // Readiness only means that the board reports a device attached. The motor and
+                // encoder are not consulted.
+                return m_UsbBoard.isDeviceAttached;
             }
         }
 
