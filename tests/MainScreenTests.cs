@@ -122,10 +122,10 @@ namespace TalroLin.RotaryTable.Tests
         {
             Open();
             Choose(RotaryTableType.USB_Table);
-            Assert.Equal(2, new IniSettingsManager("Rotary Table", "Setup").GetIntValue("RotaryTableType", 0));
+            Assert.Equal((int)RotaryTableType.USB_Table, new IniSettingsManager("Rotary Table", "Setup").GetIntValue("RotaryTableType", 0));
             Assert.NotNull(DialLabel("USB_Table"));
 
-            new IniSettingsManager("Rotary Table", "Setup").SetIntValue("RotaryTableType", 1);
+            new IniSettingsManager("Rotary Table", "Setup").SetIntValue("RotaryTableType", (int)RotaryTableType.Simulation_Table);
             Assert.True(TestSupport.Pump(() => DialLabel("Table").Text == "Simulation_Table"));
         }
 

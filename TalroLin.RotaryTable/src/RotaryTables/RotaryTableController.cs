@@ -36,9 +36,9 @@ namespace TalroLin.RotaryTable.RotaryTables {
 		{
 			get
 			{
-				// Defaults to 1 when the settings file has no RotaryTableType entry. The stored
-				// value is cast without checking that it is a registered type.
-				return (RotaryTableType)m_SettingsManager.GetIntValue("RotaryTableType", 1);
+				// Defaults to the simulated table when the settings file has no RotaryTableType
+				// entry. The stored value is cast without checking that it is a registered type.
+				return (RotaryTableType)m_SettingsManager.GetIntValue("RotaryTableType", (int)RotaryTableType.Simulation_Table);
 			}
 			set
 			{
