@@ -16,7 +16,7 @@ namespace RotaryTableRemoteControl
         private static ILogService logService;
 
         private string mPathCommandFile;
-        private string mPathRotarayTableExe;
+        private string mPathRotaryTableExe;
         private double mAngle;
                 
 
@@ -31,7 +31,7 @@ namespace RotaryTableRemoteControl
             // Both paths are built from the working directory, not from the helper's own location.
             // The helper therefore has to be started from the folder holding the exe.
             mPathCommandFile = Path.Combine( Environment.CurrentDirectory ,COMMAND_FILE_NAME);
-            mPathRotarayTableExe = Path.Combine(Environment.CurrentDirectory, ROTARY_TABLE_EXE_NAME);
+            mPathRotaryTableExe = Path.Combine(Environment.CurrentDirectory, ROTARY_TABLE_EXE_NAME);
             mAngle = angle;
 
             labelCommandLineParameters.Text = "Remote controller started with command line parameters " + angle.ToString();
@@ -92,10 +92,10 @@ namespace RotaryTableRemoteControl
         {
             ProcessStartInfo info = new ProcessStartInfo();
             info.Arguments = "";
-            info.FileName = mPathRotarayTableExe;
+            info.FileName = mPathRotaryTableExe;
             info.WindowStyle = ProcessWindowStyle.Normal;
-            logService.Info("Starting rotary table software at path: " + mPathRotarayTableExe);
-            if (File.Exists(mPathRotarayTableExe))
+            logService.Info("Starting rotary table software at path: " + mPathRotaryTableExe);
+            if (File.Exists(mPathRotaryTableExe))
             {
                 this.mRotaryTableProcess = Process.Start(info);
             }
@@ -103,7 +103,7 @@ namespace RotaryTableRemoteControl
             {
                 // A missing exe is logged. The command file is still written, and the helper closes
                 // at its first check, as no program in this folder will delete the file.
-                logService.Error("Path does not exists: " + mPathRotarayTableExe);
+                logService.Error("Path does not exists: " + mPathRotaryTableExe);
             }
             return;
         }
@@ -115,7 +115,7 @@ namespace RotaryTableRemoteControl
             //If the command file does not exists anymore, this means the positioning is finished and we need to stop.
             //The same holds when the rotary table software is not in this folder to carry it out.
             //otherwise, do nothing.
-            if (!File.Exists(mPathCommandFile) || !File.Exists(mPathRotarayTableExe))
+            if (!File.Exists(mPathCommandFile) || !File.Exists(mPathRotaryTableExe))
             {
                 // Closing the only form ends Application.Run in Main.
                 this.Close();

@@ -9,7 +9,7 @@ namespace TalroLin.USB_Framework.Devices
     /// </summary>
     public class EncoderQuadrature : UsbDeveice, IEncoder, ISettingsEnabled
     {
-        private DateTime m_TimePrevousEncUpdate;
+        private DateTime m_TimePreviousEncUpdate;
         private ISettingsManager m_SettingsManager;
         private string m_UnitPosition;
         private double m_ScalefactorA;
@@ -21,7 +21,7 @@ namespace TalroLin.USB_Framework.Devices
         public EncoderQuadrature(byte command, int outputStartAddress, int inputStartAddress)
             : base(command, inputStartAddress, 4, outputStartAddress, 1)
         {
-            m_TimePrevousEncUpdate = DateTime.Now;
+            m_TimePreviousEncUpdate = DateTime.Now;
             m_Previous_Position = 0;
             // Defaults give position = count * 1000 / 482217, so 482217 counts make 1000 units.
             m_ScalefactorA = 1000;
@@ -91,7 +91,7 @@ namespace TalroLin.USB_Framework.Devices
         {
             // Little-endian on x86 hosts: input bytes 0..3 form the count.
             Position = BitConverter.ToInt32(Inputbuffer, 0) * ScalefactorA / ScalefactorB;
-            TimeSpan TimeSinceLastEncUpdate = DateTime.Now - m_TimePrevousEncUpdate;
+            TimeSpan TimeSinceLastEncUpdate = DateTime.Now - m_TimePreviousEncUpdate;
             // Two reports at the same clock tick would divide by zero, so speed then keeps its
             // last value.
             if (TimeSinceLastEncUpdate.TotalSeconds != 0)
@@ -100,7 +100,7 @@ namespace TalroLin.USB_Framework.Devices
                 // reports.
                 ActualSpeed = (Position - m_Previous_Position) / TimeSinceLastEncUpdate.TotalSeconds;
             }
-            m_TimePrevousEncUpdate = DateTime.Now;
+            m_TimePreviousEncUpdate = DateTime.Now;
 
         }
 

@@ -434,7 +434,7 @@ namespace TalroLin.USB_Framework.Devices
 		private double m_DeccDistance;
 		private double m_ConstantSpeedDistance;
 		private double m_TotalDistance;
-		private double m_StartPoistion;
+		private double m_StartPosition;
 		private double m_StartSpeedRampDown;
 
 		private bool m_IsPositioning = false;
@@ -455,10 +455,10 @@ namespace TalroLin.USB_Framework.Devices
 				return;
 			}
 			this.TargetPosition = position;
-			m_StartPoistion = m_Encoder.Position;
+			m_StartPosition = m_Encoder.Position;
 			// The profile is planned on unsigned distance; direction is applied later in
 			// UpdateMotionTraject.
-			m_TotalDistance = Math.Abs( m_StartPoistion - this.TargetPosition );
+			m_TotalDistance = Math.Abs( m_StartPosition - this.TargetPosition );
 
 			// Distance and time it takes to go from zero speed to full speed.
 			m_AccelerationTime = new TimeSpan( Convert.ToInt32( ( ( this.Speed / this.AccSpeed ) ) * TimeSpan.TicksPerSecond ) );
@@ -543,16 +543,16 @@ namespace TalroLin.USB_Framework.Devices
 				// remaining gap.
 				if( timeElapsed >= m_AccelerationTime + m_ConstantSpeedTime + m_DecellerationTime )
 				{
-					distance = Math.Abs( m_StartPoistion - this.TargetPosition );
+					distance = Math.Abs( m_StartPosition - this.TargetPosition );
 				}
 				// Deduce target position from distance:
-				if( m_StartPoistion < this.TargetPosition )
+				if( m_StartPosition < this.TargetPosition )
 				{
-					this.IntermediateTargetPosition = m_StartPoistion + distance;
+					this.IntermediateTargetPosition = m_StartPosition + distance;
 				}
 				else
 				{
-					this.IntermediateTargetPosition = m_StartPoistion - distance;
+					this.IntermediateTargetPosition = m_StartPosition - distance;
 				}
 
 				// Bytes 5..8 hold the moving setpoint, in raw counts like the final target.
