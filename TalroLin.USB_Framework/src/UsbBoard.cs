@@ -28,10 +28,10 @@ namespace TalroLin.USB_Framework
 		/// </summary>
 		public void ReadWriteIO()
 		{
-			foreach( KeyValuePair<byte, List<UsbDeveice>> usbDeveice in usbDeveices )
+			foreach( KeyValuePair<byte, List<UsbDeveice>> commandGroup in usbDeveices )
 			{
-				Send( usbDeveice.Key );
-				Receive( usbDeveice.Key );
+				Send( commandGroup.Key );
+				Receive( commandGroup.Key );
 			}
 		}
 

@@ -132,8 +132,8 @@ namespace TalroLin.RotaryTable.RotaryTables {
 			m_RotaryTables.Add(type, table);
 			// Every registered table is subscribed, not only the selected one, so angle events
 			// from unselected tables are forwarded too.
-			table.ActualAngleChanged += new EventHandler(SelectedRotaryTable_ActualAngleChanged);
-			table.AngleReached += new EventHandler(SelectedRotaryTable_AngleReached);
+			table.ActualAngleChanged += new EventHandler(RotaryTable_ActualAngleChanged);
+			table.AngleReached += new EventHandler(RotaryTable_AngleReached);
 		}
 
 		public void RemoveRotaryTable(RotaryTableType type)
@@ -142,8 +142,8 @@ namespace TalroLin.RotaryTable.RotaryTables {
 			{
 				// Removing a fresh delegate works because delegate equality compares target and
 				// method, so the handlers added in AddRotaryTable are detached.
-				m_RotaryTables[type].ActualAngleChanged -= new EventHandler(SelectedRotaryTable_ActualAngleChanged);
-				m_RotaryTables[type].AngleReached -= new EventHandler(SelectedRotaryTable_AngleReached);
+				m_RotaryTables[type].ActualAngleChanged -= new EventHandler(RotaryTable_ActualAngleChanged);
+				m_RotaryTables[type].AngleReached -= new EventHandler(RotaryTable_AngleReached);
 
 				m_RotaryTables.Remove(type);
 			}
@@ -167,7 +167,7 @@ namespace TalroLin.RotaryTable.RotaryTables {
 			}
 		}
 
-		private void SelectedRotaryTable_AngleReached(object sender, EventArgs e)
+		private void RotaryTable_AngleReached(object sender, EventArgs e)
 		{
 			// Logs the angle of the table that reached it, which need not be the selected one.
 			m_LogService.Info("Angle reached:" + ((IRotaryTable)sender).CurrentAngle.ToString());
@@ -178,7 +178,7 @@ namespace TalroLin.RotaryTable.RotaryTables {
 			}
 		}
 
-		private void SelectedRotaryTable_ActualAngleChanged(object sender, EventArgs e)
+		private void RotaryTable_ActualAngleChanged(object sender, EventArgs e)
 		{
 			if (this.ActualAngleChanged != null)
 			{
