@@ -18,7 +18,7 @@ namespace TalroLin.RotaryTable.RotaryTables.Simulation
         public RotaryTableSimulation(double ioUpdateTimeSec)
         {
             this.m_IOUpdateTimeSec = ioUpdateTimeSec;
-            m_CurrentAngle = RotaryTable.Properties.Settings.Default.CurrentPositionSimulation;
+            m_CurrentAngle = Properties.Settings.Default.CurrentPositionSimulation;
         }
         #endregion
 
